@@ -1,0 +1,48 @@
+using UnityEngine;
+
+/// <summary>
+/// Fails the level when all four wheels are off the ground for 40 frames in a row.
+/// </summary>
+public class CheckwheelsHitting : MonoBehaviour
+{
+
+
+	public WheelCollider WFL;
+	public WheelCollider WFR;
+	public WheelCollider WBL;
+	public WheelCollider WBR;
+	float countL;
+	float countR;
+
+	// Update is called once per frame
+	void Update () 
+	{
+		
+		WheelHit hit;
+		bool wheelL=true;
+		bool wheelR=true;
+		bool wheelB=true;
+		bool wheelBR=true;
+
+		wheelL = WFL.GetGroundHit(out hit);
+		wheelR = WFR.GetGroundHit(out hit);
+		wheelB =  WBL.GetGroundHit (out hit);
+		wheelBR =  WBR.GetGroundHit (out hit);
+
+		// Any single wheel touching resets the count, so only a full airborne run counts.
+		if (!wheelL && !wheelB && !wheelR && !wheelBR ) 
+		{
+			if((countL+=1f)==40f)
+			{
+				// Rating is cleared to 0 before the fail scene loads.
+				PlayerPrefs.SetInt("rate",0);
+				Application.LoadLevel("LevelFail");
+			}
+
+		}
+		else 
+		{
+			countL=0;
+		}
+	}
+}
