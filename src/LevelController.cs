@@ -76,9 +76,9 @@ public class LevelController : MonoBehaviour
 		Camera.main.GetComponent<AudioSource>().PlayOneShot (audio);
 		loading.SetActive (true);
 
-		// Vehicles below 22 or from 32 to 42 advance CarORJeepLevelNo, and 22 to 31 advance
-		// BusLevelNo. A level of 10, or 0 when unset, wraps to 1. Vehicle 43 and above changes
-		// nothing.
+		// Vehicles below 22 advance CarORJeepLevelNo, 22 to 31 advance BusLevelNo, and 32 to 42
+		// advance TruckLevelNo. A level of 10, or 0 when unset, wraps to 1. Vehicle 43 and above
+		// changes nothing.
 		if (vehicleNo < 12) {
 			if (PlayerPrefs.GetInt ("CarORJeepLevelNo") == 0 || PlayerPrefs.GetInt ("CarORJeepLevelNo") == 10) {
 				PlayerPrefs.SetInt ("CarORJeepLevelNo", 1);
@@ -101,10 +101,10 @@ public class LevelController : MonoBehaviour
 			}
 
 		} else if (vehicleNo < 43) {
-			if (PlayerPrefs.GetInt("CarORJeepLevelNo") == 0 || PlayerPrefs.GetInt("CarORJeepLevelNo") == 10){
-				PlayerPrefs.SetInt ("CarORJeepLevelNo", 1);
+			if (PlayerPrefs.GetInt("TruckLevelNo") == 0 || PlayerPrefs.GetInt("TruckLevelNo") == 10){
+				PlayerPrefs.SetInt ("TruckLevelNo", 1);
 			}else{
-				PlayerPrefs.SetInt ("CarORJeepLevelNo",PlayerPrefs.GetInt ("CarORJeepLevelNo") + 1);
+				PlayerPrefs.SetInt ("TruckLevelNo",PlayerPrefs.GetInt ("TruckLevelNo") + 1);
 			}
 		}
 
@@ -132,6 +132,8 @@ public class LevelController : MonoBehaviour
 
 	public void OnFeedback()
 	{
+		Camera.main.GetComponent<AudioSource>().PlayOneShot (audio);
+		Application.OpenURL ("mailto:" + GameConstants.EMAIL_ID + "?subject=" + System.Uri.EscapeDataString (GameConstants.EMAIL_SUBJECT + " " + GameConstants.EMAIL_VERSION));
 	}
 
 

@@ -40,7 +40,7 @@ public class MainMenuController : MonoBehaviour {
 
 	public void OnMoreApps()
 	{
-        Application.OpenURL (AGameUtils.MORE_APPS_URL);
+        Application.OpenURL (GameConstants.MORE_APPS_URL);
 	}
 
 	public void OnYes()

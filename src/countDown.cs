@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class countDown : MonoBehaviour {
+
+	public static int counter;
+}
