@@ -260,4 +260,51 @@ public class LevelTests : GameTest
 		Assert.Equal("LevelComplete", Application.loadedLevelName);
 		Assert.True(steer.activeSelf);
 	}
+
+	[Fact]
+	public void ObjectivesPastALevelsEndDoNothing()
+	{
+		BusLevelController bus = BusController(1, Level(3));
+		Frames(1);
+		CarLevel(1, Level(2));
+		PlayerPrefs.SetInt("TruckLevelNo", 1);
+		GameObject go = Make("TruckLevelController");
+		TruckLevelController truck = go.AddComponent<TruckLevelController>();
+		truck.TruckLevelArray = new[] { Make("Level1") };
+		truck.gameplaycontroller = go.AddComponent<GamePlayController>();
+		go.SetActive(true);
+		Frames(1);
+
+		for (int i = 0; i < 4; i++)
+		{
+			bus.ObectiveAcheived();
+			carController.ObectiveAcheived();
+			truck.ObectiveAcheived();
+		}
+		Assert.Equal(3, Count("Loading level LevelComplete"));
+		Assert.Equal(3, PlayerPrefs.GetInt("rate"));
+	}
+
+	[Fact]
+	public void AStopReachedOutOfTurnDoesNothing()
+	{
+		GameObject level = Level(4);
+		BusDestinationCollider busStop = Stop<BusDestinationCollider>(level, 3);
+		busStop.buslevelcontroller = BusController(8, level);
+		Collider bus = Vehicle("ve_Bus_SP_collider_base");
+		CarAndJeepDestinationCollider carStop = CarLevel(8, Level(4), 3)[0];
+		Collider car = Vehicle("CarColider");
+		VehicleController vehicle = Body(car).gameObject.AddComponent<VehicleController>();
+		vehicle.throttleInput = 1;
+
+		Enter(busStop, bus);
+		Enter(carStop, car);
+		Seconds(6);
+		Assert.Equal(0, vehicle.throttleInput);
+		Assert.True(steer.activeSelf);
+		foreach (MonoBehaviour stop in new MonoBehaviour[] { busStop, carStop })
+			Assert.True(stop.GetComponent<MeshCollider>().enabled);
+		Assert.False(Body(bus).isKinematic || Body(car).isKinematic);
+		Assert.Equal(0, BusLevelController.BusTotalObectiveAcheived + CarAndJeepLevelController.TotalObectiveAcheived);
+	}
 }
