@@ -27,8 +27,6 @@ namespace UnityEngine
 		public override int GetHashCode() { return base.GetHashCode(); }
 		static bool IsGone(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
-		public static void Destroy(Object obj) { DestroyImmediate(obj); }
-
 		public static void DestroyImmediate(Object obj)
 		{
 			GameObject go = obj as GameObject;
@@ -68,7 +66,6 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
@@ -186,7 +183,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public void Rotate(Vector3 eulers) { rotation.eulerAngles += eulers; }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
