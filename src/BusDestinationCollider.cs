@@ -205,7 +205,8 @@ public class BusDestinationCollider : MonoBehaviour {
 				else if (BusLevelController.BusTotalObectiveAcheived == 2) {
 					StartCoroutine (StopCamera(other.gameObject,8));
 				}
-				else if (BusLevelController.BusTotalObectiveAcheived == 3) {
+				else {
+					// Level 6 drops passengers at counts 3 and 4; the second drop completes it.
 					StartCoroutine (DropCivilian(other.gameObject));
 				}
 				break;

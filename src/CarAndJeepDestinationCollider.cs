@@ -57,7 +57,8 @@ public class CarAndJeepDestinationCollider : MonoBehaviour {
 	}
 	/// <summary>
 	/// Shows the dropped-off passenger for this level, waits three seconds, counts the objective,
-	/// then gives control back to the player. Levels 5 and 6 use the same passenger child, 3.
+	/// then gives control back to the player. Levels 5 and 6 use the same passenger child, 3, and
+	/// levels 9 and 10 the same children, 6 and 7.
 	/// </summary>
 	IEnumerator DropCivilian2 (GameObject obj) {
 		Steer.SetActive (false);
@@ -76,7 +77,7 @@ public class CarAndJeepDestinationCollider : MonoBehaviour {
             obj.transform.parent.parent.GetChild(1).transform.GetChild(4).gameObject.SetActive(true);
 		} else if (levelno == 8) {
             obj.transform.parent.parent.GetChild(1).transform.GetChild(5).gameObject.SetActive(true);
-		} else if (levelno == 9) {
+		} else if (levelno == 9 || levelno == 10) {
 			if (objective) {
                 obj.transform.parent.parent.GetChild(1).transform.GetChild(7).gameObject.SetActive(true);
 			} else {
@@ -89,11 +90,11 @@ public class CarAndJeepDestinationCollider : MonoBehaviour {
 		CarAndJeepCamera.GetComponent<EVP.VehicleCameraController>().enabled = true;
 		Steer.SetActive (true);
 		Controles.SetActive (true);
-		// In levels 6 and 9 the passenger is hidden again after the drop. In the other levels it
+		// In levels 6, 9 and 10 the passenger is hidden again after the drop. In the other levels it
 		// stays visible.
 		if (levelno == 6) {
             obj.transform.parent.parent.GetChild(1).transform.GetChild(3).gameObject.SetActive(false);
-		} else if (levelno == 9) {
+		} else if (levelno == 9 || levelno == 10) {
             obj.transform.parent.parent.GetChild(1).transform.GetChild(6).gameObject.SetActive(false);
 		}
 	}
@@ -180,7 +181,8 @@ public class CarAndJeepDestinationCollider : MonoBehaviour {
                     StartCoroutine(StopCamera(other.gameObject, 1));
 				} else if (CarAndJeepLevelController.TotalObectiveAcheived == 1) {
                     StartCoroutine(StopCamera(other.gameObject, 4));
-				} else if (CarAndJeepLevelController.TotalObectiveAcheived == 2) {
+				} else {
+					// Level 6 drops passengers at counts 2 and 3; the second drop completes it.
                     StartCoroutine(DropCivilian(other.gameObject));
 				}
 				

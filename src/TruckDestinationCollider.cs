@@ -166,13 +166,14 @@ public class TruckDestinationCollider : MonoBehaviour {
 					Truck2DetachTriggerToActive1.SetActive (true);
 				}
 			}
-			// Releases the truck that setTruck froze, plus the parent's child 1, and hands control
-			// back to driving.
+			// Releases the truck that setTruck froze, plus the parent's child 1 (and for vehicle 42
+			// child 2, which stopBack1 froze), and hands control back to driving.
 			if (TruckLevelController.TruckTotalObectiveAcheived == 2) {
 				if (veh == 42) {
 					print ("**********************");
 					truck.GetComponent<Rigidbody> ().isKinematic = false;
 					truck.transform.parent.GetChild (1).GetComponent<Rigidbody> ().isKinematic = false;
+					truck.transform.parent.GetChild (2).GetComponent<Rigidbody> ().isKinematic = false;
 					CraneControls.SetActive (false);
 					cameraButton.SetActive (true);
 					steer.SetActive (true);

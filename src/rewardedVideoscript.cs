@@ -69,17 +69,16 @@ public class rewardedVideoscript : MonoBehaviour {
 	{
 		rewardedVideoDialog.SetActive(false);
 		HealthController.HealthCount = 20;
+		// "00" pads to two digits: 20 shows as "20", 5 as "05".
 		HealthText.text = HealthController.HealthCount.ToString("00");
+		countDown.counter = 5;
 		rewardedVideoLoaded = false;
 	}
 
 	public void OnButton()
 	{
 		rewardedVideoDialog.SetActive(false);
-		HealthController.HealthCount = 20;
-		// "00" pads to two digits: 20 shows as "20", 5 as "05".
-		HealthText.text = HealthController.HealthCount.ToString("00");
-		countDown.counter = 5;
+		// Health and the countdown are refilled by RewardedVideoCompleted, once the video is watched.
 		MoPubAds.showRewardVideo(MoPubAds._HeyZappVideoRewardId);
 		if (flag) {
 			flag = false;

@@ -231,7 +231,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void RewardedVideoRefillsHealthOrFailsWithoutAVideo()
+	public void RewardedVideoRefillsHealthOnlyWhenWatchedOrFailsWithoutAVideo()
 	{
 		PlayerPrefs.SetInt("rate", 1);
 		RewardedVideo().OnRewardedVideo();
@@ -246,13 +246,17 @@ public class GameplayTests : GameTest
 		video.OnRewardedVideo();
 		Assert.True(video.rewardedVideoDialog.activeSelf);
 		Assert.False(video.carSteer.activeSelf);
+		countDown.counter = 0;
 		video.OnButton();
 		Assert.False(video.rewardedVideoDialog.activeSelf);
+		Assert.Contains("reward video " + MoPubAds._HeyZappVideoRewardId + " shown", Output);
+		Assert.True(video.carSteer.activeSelf);
+		Assert.Equal(3, HealthController.HealthCount);
+		Assert.Equal(0, countDown.counter);
+		video.RewardedVideoCompleted();
 		Assert.Equal(20, HealthController.HealthCount);
 		Assert.Equal("20", video.HealthText.text);
 		Assert.Equal(5, countDown.counter);
-		Assert.Contains("reward video " + MoPubAds._HeyZappVideoRewardId + " shown", Output);
-		Assert.True(video.carSteer.activeSelf);
 	}
 
 	[Fact]

@@ -184,12 +184,14 @@ public class LevelTests : GameTest
 		return stops;
 	}
 
-	[Fact]
-	public void CarStopsAndDropsThroughLevelNineCountingTheJointStopOnce()
+	[Theory]
+	[InlineData(9)]
+	[InlineData(10)]
+	public void CarStopsAndDropsThroughLevelsNineAndTenCountingTheJointStopOnce(int levelNo)
 	{
 		PlayerPrefs.SetInt("rate", 0);
 		GameObject level = Level(8, 2, 3, 5, 6);
-		CarAndJeepDestinationCollider[] stops = CarLevel(9, level, 0, 3, 6);
+		CarAndJeepDestinationCollider[] stops = CarLevel(levelNo, level, 0, 3, 6);
 		Collider car = Vehicle("CarColider");
 		VehicleController vehicle = Body(car).gameObject.AddComponent<VehicleController>();
 
@@ -226,6 +228,47 @@ public class LevelTests : GameTest
 		Seconds(3);
 		Assert.Equal("LevelComplete", Application.loadedLevelName);
 		Assert.Equal(1, PlayerPrefs.GetInt("rate"));
+	}
+
+	/// <summary>Enters the two stops in turn, each a drop that shows the level's passenger group
+	/// and hides it again; the second one completes the level.</summary>
+	void DropTwiceToComplete(MonoBehaviour[] stops, Collider vehicle, float seconds, int passengers)
+	{
+		int completed = Count("Loading level LevelComplete");
+		Enter(stops[0], vehicle);
+		Seconds(seconds);
+		Assert.False(Passengers(vehicle, passengers).activeSelf);
+		Assert.Equal(completed, Count("Loading level LevelComplete"));
+		Enter(stops[1], vehicle);
+		Seconds(seconds);
+		Assert.Equal(completed + 1, Count("Loading level LevelComplete"));
+	}
+
+	[Fact]
+	public void BusAndCarLevelSixDropAtTheirLastTwoStopsToComplete()
+	{
+		GameObject level = Level(12);
+		BusLevelController controller = BusController(6, level);
+		GameObject camera = new GameObject("BusCamera");
+		camera.AddComponent<VehicleCameraController>();
+		BusDestinationCollider[] stops = new[] { 10, 11 }.Select(i => Stop<BusDestinationCollider>(level, i)).ToArray();
+		foreach (BusDestinationCollider stop in stops)
+		{
+			stop.buslevelcontroller = controller;
+			stop.BusCamera = camera;
+		}
+		Collider bus = Vehicle("ve_Bus_SP_collider_base");
+		Frames(2);
+		for (int i = 0; i < 3; i++)
+			controller.ObectiveAcheived();
+		DropTwiceToComplete(stops, bus, 5.3f, 5);
+
+		CarAndJeepDestinationCollider[] carStops = CarLevel(6, Level(8), 6, 7);
+		Collider car = Vehicle("CarColider");
+		Body(car).gameObject.AddComponent<VehicleController>();
+		for (int i = 0; i < 2; i++)
+			carController.ObectiveAcheived();
+		DropTwiceToComplete(carStops, car, 3.3f, 3);
 	}
 
 	[Fact]

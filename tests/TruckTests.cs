@@ -133,10 +133,12 @@ public class TruckTests : GameTest
 		Assert.Equal("LevelComplete", Application.loadedLevelName);
 	}
 
-	[Fact]
-	public void TruckParksAndTheCraneLoadsAndUnloadsThroughLevelFour()
+	[Theory]
+	[InlineData(41, "Truck2")]
+	[InlineData(42, "Truck3")]
+	public void TruckParksAndTheCraneLoadsAndUnloadsThroughLevelFour(int vehicle, string crane)
 	{
-		PlayerPrefs.SetInt("VehicleNo", 41);
+		PlayerPrefs.SetInt("VehicleNo", vehicle);
 		TruckDestinationCollider[] zones = TruckLevel(4, 3);
 		Collider collider = Truck("Collision");
 		VehicleControl control = Child(rig, 0).GetComponent<VehicleControl>();
@@ -154,27 +156,28 @@ public class TruckTests : GameTest
 		Assert.False(shared["truckControles"].activeSelf);
 		Assert.False(shared["cameraButton"].activeSelf);
 		Assert.True(shared["container1"].activeSelf);
-		Assert.True(shared["Truck2DetachTriggerToActive1"].activeSelf);
+		Assert.True(shared[crane + "DetachTriggerToActive1"].activeSelf);
+		Seconds(1.1f);
+		Assert.Equal(vehicle == 42, Frozen(2));
 
 		CraneStep(zones[0]);
 		Assert.False(Frozen(0));
 		Assert.False(Frozen(1));
+		Assert.False(Frozen(2));
 		Assert.False(shared["CraneControls"].activeSelf);
 		Assert.True(shared["steer"].activeSelf);
 		Assert.False(shared["container1"].activeSelf);
-		Assert.False(shared["Truck2DetachTriggerToActive1"].activeSelf);
-		Assert.True(shared["Truck2AttachTriggerToActive1"].activeSelf);
-		Seconds(1.1f);
-		Assert.False(Frozen(2));
+		Assert.False(shared[crane + "DetachTriggerToActive1"].activeSelf);
+		Assert.True(shared[crane + "AttachTriggerToActive1"].activeSelf);
 
 		Enter(zones[1], collider);
 		Assert.Equal(2, Child(rig, 0).transform.position.x);
 		Assert.True(shared["CraneControls"].activeSelf);
-		Assert.True(Child(shared["Truck2AttachTriggerToActive1"], 0).activeSelf);
-		Assert.True(shared["Truck2DetachTriggerToActive1"].activeSelf);
+		Assert.True(Child(shared[crane + "AttachTriggerToActive1"], 0).activeSelf);
+		Assert.True(shared[crane + "DetachTriggerToActive1"].activeSelf);
 		CraneStep(zones[1]);
 		Assert.False(Frozen(0));
-		Assert.False(shared["Truck2AttachTriggerToActive1"].activeSelf);
+		Assert.False(shared[crane + "AttachTriggerToActive1"].activeSelf);
 		Assert.True(shared["container1"].activeSelf);
 		Assert.Equal("Test", Application.loadedLevelName);
 
