@@ -230,8 +230,8 @@ public class LevelTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("rate"));
 	}
 
-	/// <summary>Enters the two stops in turn, each a drop that shows the level's passenger group
-	/// and hides it again; the second one completes the level.</summary>
+	/// <summary>Enters the two stops in turn, each a drop after which the level's passenger group
+	/// is hidden again; the second one completes the level.</summary>
 	void DropTwiceToComplete(MonoBehaviour[] stops, Collider vehicle, float seconds, int passengers)
 	{
 		int completed = Count("Loading level LevelComplete");
