@@ -39,6 +39,6 @@ public class InAppcontroller : MonoBehaviour {
 	public void Purchased(){
 		print ("#$#$#$#$#$#$#$#$#$#$#$#$");
 		cashtext.text = CashHandlerScript.instance.GetVCash().ToString();
-		print ("#$#$#$#$#$#$#$#$#$#$#$#$" + cashtext.text.ToString());
+		print ("#$#$#$#$#$#$#$#$#$#$#$#$" + cashtext.text);
 	}
 	}

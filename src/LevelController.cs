@@ -47,7 +47,7 @@ public class LevelController : MonoBehaviour
 		if (flag)
 		{
 			DialogText[0].text = CashHandlerScript.instance.GetVCash().ToString();
-			DialogText[1].text = "500".ToString();
+			DialogText[1].text = "500";
 			CashHandlerScript.instance.SetVCash(CashHandlerScript.instance.GetVCash()+500);
 			DialogText[2].text = CashHandlerScript.instance.GetVCash().ToString();
 
@@ -55,7 +55,7 @@ public class LevelController : MonoBehaviour
 		else
 		{
 			DialogText[0].text = CashHandlerScript.instance.GetVCash().ToString();
-			DialogText[1].text = "0".ToString();
+			DialogText[1].text = "0";
 			DialogText[2].text = CashHandlerScript.instance.GetVCash().ToString();
 		}
 

@@ -8,7 +8,7 @@ public class vehiclePrice : MonoBehaviour
     void OnEnable()
     {
         // Copies the price label on each enable, not every frame.
-        gameObject.GetComponent<Text>().text = price.text.ToString();
+        gameObject.GetComponent<Text>().text = price.text;
     }
     void Update()
     {
