@@ -12,7 +12,7 @@ using UnityEngine;
   private int _vehicleNumber=1;
   private int _unlockedvehicleNumber=1;   
   private GameOverState _gameOverState;   
-  private int _unlockedLevels=1;
+  private int _unlockedLevels=GameConfigurations.UnlockedLevelsAtStart;
 
 	public static bool isActive
 	{

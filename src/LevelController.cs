@@ -77,31 +77,31 @@ public class LevelController : MonoBehaviour
 		loading.SetActive (true);
 
 		// Vehicles below 22 advance CarORJeepLevelNo, 22 to 31 advance BusLevelNo, and 32 to 42
-		// advance TruckLevelNo. A level of 10, or 0 when unset, wraps to 1. Vehicle 43 and above
-		// changes nothing.
+		// advance TruckLevelNo. The last level (TotalLevels), or 0 when unset, wraps to 1. Vehicle 43
+		// and above changes nothing.
 		if (vehicleNo < 12) {
-			if (PlayerPrefs.GetInt ("CarORJeepLevelNo") == 0 || PlayerPrefs.GetInt ("CarORJeepLevelNo") == 10) {
+			if (PlayerPrefs.GetInt ("CarORJeepLevelNo") == 0 || PlayerPrefs.GetInt ("CarORJeepLevelNo") == GameConfigurations.TotalLevels) {
 				PlayerPrefs.SetInt ("CarORJeepLevelNo", 1);
 			} else {
 				PlayerPrefs.SetInt ("CarORJeepLevelNo", PlayerPrefs.GetInt ("CarORJeepLevelNo") + 1);
 			}
 
 		} else if (vehicleNo < 22) {
-			if (PlayerPrefs.GetInt("CarORJeepLevelNo") == 0 || PlayerPrefs.GetInt("CarORJeepLevelNo") == 10){
+			if (PlayerPrefs.GetInt("CarORJeepLevelNo") == 0 || PlayerPrefs.GetInt("CarORJeepLevelNo") == GameConfigurations.TotalLevels){
 				PlayerPrefs.SetInt ("CarORJeepLevelNo", 1);
 			}else{
 				PlayerPrefs.SetInt ("CarORJeepLevelNo",PlayerPrefs.GetInt ("CarORJeepLevelNo") + 1);
 			}
 
 		} else if (vehicleNo < 32) {
-			if (PlayerPrefs.GetInt ("BusLevelNo") == 0 || PlayerPrefs.GetInt ("BusLevelNo") == 10) {
+			if (PlayerPrefs.GetInt ("BusLevelNo") == 0 || PlayerPrefs.GetInt ("BusLevelNo") == GameConfigurations.TotalLevels) {
 				PlayerPrefs.SetInt ("BusLevelNo", 1);
 			} else {
 				PlayerPrefs.SetInt ("BusLevelNo", PlayerPrefs.GetInt ("BusLevelNo") + 1);
 			}
 
 		} else if (vehicleNo < 43) {
-			if (PlayerPrefs.GetInt("TruckLevelNo") == 0 || PlayerPrefs.GetInt("TruckLevelNo") == 10){
+			if (PlayerPrefs.GetInt("TruckLevelNo") == 0 || PlayerPrefs.GetInt("TruckLevelNo") == GameConfigurations.TotalLevels){
 				PlayerPrefs.SetInt ("TruckLevelNo", 1);
 			}else{
 				PlayerPrefs.SetInt ("TruckLevelNo",PlayerPrefs.GetInt ("TruckLevelNo") + 1);
