@@ -11,7 +11,7 @@ public class CheckwheelsHitting : MonoBehaviour
 	public WheelCollider WFR;
 	public WheelCollider WBL;
 	public WheelCollider WBR;
-	float countL;
+	float airborneFrames;
 	float countR;
 
 	// Update is called once per frame
@@ -19,20 +19,20 @@ public class CheckwheelsHitting : MonoBehaviour
 	{
 		
 		WheelHit hit;
-		bool wheelL=true;
-		bool wheelR=true;
-		bool wheelB=true;
+		bool wheelFL=true;
+		bool wheelFR=true;
+		bool wheelBL=true;
 		bool wheelBR=true;
 
-		wheelL = WFL.GetGroundHit(out hit);
-		wheelR = WFR.GetGroundHit(out hit);
-		wheelB =  WBL.GetGroundHit (out hit);
+		wheelFL = WFL.GetGroundHit(out hit);
+		wheelFR = WFR.GetGroundHit(out hit);
+		wheelBL =  WBL.GetGroundHit (out hit);
 		wheelBR =  WBR.GetGroundHit (out hit);
 
 		// Any single wheel touching resets the count, so only a full airborne run counts.
-		if (!wheelL && !wheelB && !wheelR && !wheelBR ) 
+		if (!wheelFL && !wheelBL && !wheelFR && !wheelBR ) 
 		{
-			if((countL+=1f)==40f)
+			if((airborneFrames+=1f)==40f)
 			{
 				// Rating is cleared to 0 before the fail scene loads.
 				PlayerPrefs.SetInt("rate",0);
@@ -42,7 +42,7 @@ public class CheckwheelsHitting : MonoBehaviour
 		}
 		else 
 		{
-			countL=0;
+			airborneFrames=0;
 		}
 	}
 }
