@@ -11,7 +11,7 @@ public class BusDestinationCollider : MonoBehaviour {
 	public GameObject BusCamera;
 	public BusLevelController buslevelcontroller;
 	public GameObject[] BusStandPoints;
-	bool flag;
+	bool stopCountsObjective;
 	/// <summary>
 	/// Static, so it is shared by every stop in the scene. Start clears it, and level 5 sets it
 	/// before its last drop.
@@ -21,7 +21,7 @@ public class BusDestinationCollider : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		objective = false;
-		flag = true;
+		stopCountsObjective = true;
 		// Read once. A missing key gives 0, which matches no case, so the stop never reacts.
 		levelno = PlayerPrefs.GetInt ("BusLevelNo");
 	
@@ -46,7 +46,7 @@ public class BusDestinationCollider : MonoBehaviour {
 		BusCamera.SetActive (false);
 		gameObject.transform.parent.parent.GetChild (childno).gameObject.SetActive (false);
 		gameObject.transform.parent.parent.GetChild (childno+1).gameObject.SetActive (true);
-		if (flag) {
+		if (stopCountsObjective) {
 			buslevelcontroller.ObectiveAcheived ();
 		}	
 	}

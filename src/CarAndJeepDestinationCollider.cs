@@ -12,7 +12,7 @@ public class CarAndJeepDestinationCollider : MonoBehaviour {
 	public GameObject CarAndJeepCamera;
 	public CarAndJeepLevelController carandjeeplevelcontroller;
 	public GameObject[] BusStandPoints;
-	bool flag;
+	bool stopCountsObjective;
 	/// <summary>
 	/// This is static, so every destination instance shares it. Levels 9 and 10 set it before the
 	/// final drop so that DropCivilian2 shows a different passenger child.
@@ -22,7 +22,7 @@ public class CarAndJeepDestinationCollider : MonoBehaviour {
 	public GameObject Controles;
 	void Start () {
 		objective = false;
-		flag = true;
+		stopCountsObjective = true;
 		levelno = PlayerPrefs.GetInt ("CarORJeepLevelNo");
 	}
 	
@@ -48,9 +48,9 @@ public class CarAndJeepDestinationCollider : MonoBehaviour {
 		CarAndJeepCamera.SetActive (false);
 		gameObject.transform.parent.parent.GetChild (childno).gameObject.SetActive (false);
 		gameObject.transform.parent.parent.GetChild (childno+1).gameObject.SetActive (true);
-		// When flag is false, this coroutine only swaps the markers. In levels 9 and 10 the
-		// objective is then counted once, by DropCivilian2.
-		if (flag) {
+		// When stopCountsObjective is false, this coroutine only swaps the markers. In levels 9 and
+		// 10 the objective is then counted once, by DropCivilian2.
+		if (stopCountsObjective) {
 			carandjeeplevelcontroller.ObectiveAcheived ();
 		}
 	
@@ -208,10 +208,10 @@ public class CarAndJeepDestinationCollider : MonoBehaviour {
                     StartCoroutine(StopCamera(other.gameObject, 1));
 				} else if (CarAndJeepLevelController.TotalObectiveAcheived == 1) {
                     // Two coroutines start on the same frame. Both turn off the same collider and
-                    // renderer. flag is cleared before StopCamera's resume so that only the drop
-                    // counts this objective.
+                    // renderer. stopCountsObjective is cleared before StopCamera's resume so that
+                    // only the drop counts this objective.
                     StartCoroutine(DropCivilian(other.gameObject));
-					flag = false;
+					stopCountsObjective = false;
                     StartCoroutine(StopCamera(other.gameObject, 4));
 				} else if (CarAndJeepLevelController.TotalObectiveAcheived == 2) {
 					// objective is set before the drop starts, so DropCivilian2 shows passenger
@@ -226,7 +226,7 @@ public class CarAndJeepDestinationCollider : MonoBehaviour {
                     StartCoroutine(StopCamera(other.gameObject, 1));
 				} else if (CarAndJeepLevelController.TotalObectiveAcheived == 1) {
                     StartCoroutine(DropCivilian(other.gameObject));
-					flag = false;
+					stopCountsObjective = false;
                     StartCoroutine(StopCamera(other.gameObject, 4));
 				} else if (CarAndJeepLevelController.TotalObectiveAcheived == 2) {
 					objective = true;

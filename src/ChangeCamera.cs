@@ -22,7 +22,7 @@ public class ChangeCamera : MonoBehaviour {
 	/// and 42.
 	/// </summary>
 	int no;
-	bool flagc;
+	bool dashboardViewReached;
 	int vehicleNo; 
 
 
@@ -30,7 +30,7 @@ public class ChangeCamera : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		no = 1;
-		flagc =false;
+		dashboardViewReached =false;
 		// The vehicle code picks the case; tens digit is the type (1 car, 2 jeep, 3 bus, 4 truck),
 		// ones digit the model. Vehicles must follow the order 10, 11, 20, 21, 30, 31, 40, 41, 42.
 		vehicleNo = PlayerPrefs.GetInt("VehicleNo");
@@ -180,7 +180,7 @@ public class ChangeCamera : MonoBehaviour {
 			// the first view only once the dashboard view has been reached at least once.
 			if(no == 1)
 			{
-				if(flagc)
+				if(dashboardViewReached)
 				{
 					VehicleCamera[3].cameraFlag = true;
 				}
@@ -197,7 +197,7 @@ public class ChangeCamera : MonoBehaviour {
 			else if(no == 3)
 			{
 				VehicleCamera[3].cameraFlag = true;
-				flagc = true;
+				dashboardViewReached = true;
 				VehicleCamera[3].target =  Vehicles[7].transform.GetChild(0).transform.GetChild(4).transform;
 				Truck2Dashboard.SetActive(true);
 				no =1;
@@ -207,7 +207,7 @@ public class ChangeCamera : MonoBehaviour {
 		case 42:
 			if(no == 1)
 			{
-				if(flagc)
+				if(dashboardViewReached)
 				{
 					VehicleCamera[4].cameraFlag = true;
 				}
@@ -224,7 +224,7 @@ public class ChangeCamera : MonoBehaviour {
 			else if(no == 3)
 			{
 				VehicleCamera[4].cameraFlag = true;
-				flagc = true;
+				dashboardViewReached = true;
 				VehicleCamera[4].target =  Vehicles[8].transform.GetChild(0).transform.GetChild(3).transform;
 				Truck3Dashboard.SetActive(true);
 				no =1;

@@ -3,18 +3,18 @@ using UnityEngine;
 public class FuleScript : MonoBehaviour {
 
 	public GameObject oilImg;
-	bool flag;
+	bool draining;
 
 	// Use this for initialization
 	void Start () {
-		flag = false;
+		draining = false;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 
 		// Drains only while Refill was last given true, at 0.0001 per frame.
-		if (flag) {
+		if (draining) {
 			oilImg.transform.localScale -= new Vector3 (0.0001f, 0, 0);
 		}
 		if (oilImg.transform.localScale .x< 0) {
@@ -23,8 +23,8 @@ public class FuleScript : MonoBehaviour {
 		}
 	}
 
-	public void Refill(bool flag1)
+	public void Refill(bool drain)
 	{
-		flag = flag1;
+		draining = drain;
 	}
 }

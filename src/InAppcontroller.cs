@@ -6,10 +6,10 @@ public class InAppcontroller : MonoBehaviour {
 	public GameObject store;
 	public Text cashtext;
 	public GameObject carSteer;
-	bool flag;
+	bool steerHidden;
 
 	void Start () {
-		flag = false;
+		steerHidden = false;
 	}
 	
 	void Update () {
@@ -21,7 +21,7 @@ public class InAppcontroller : MonoBehaviour {
 		// before.
 		if(carSteer.activeInHierarchy){
 			carSteer.SetActive(false);
-			flag = true;
+			steerHidden = true;
 		}
 		store.SetActive (true);
 		// Pauses play until DisableStoreDialog resets it.
@@ -29,8 +29,8 @@ public class InAppcontroller : MonoBehaviour {
 	}
 	public void DisableStoreDialog(){
 		store.SetActive (false);
-		if(flag){
-			flag = false;
+		if(steerHidden){
+			steerHidden = false;
 			carSteer.SetActive(true);
 		}
 		Time.timeScale = 1;

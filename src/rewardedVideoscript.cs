@@ -13,12 +13,12 @@ public class rewardedVideoscript : MonoBehaviour {
 	public GameObject carSteer;
 
 
-	bool flag;
+	bool steerHidden;
 	// Use this for initialization
 	void Start () 
 	{
 		rewardedVideoLoaded = false;
-		flag = false;
+		steerHidden = false;
 
 		HealthController.HealthCount = 20;
 
@@ -36,11 +36,11 @@ public class rewardedVideoscript : MonoBehaviour {
 		{
 			rewardedVideoDialog.SetActive(true);
 			rewardedVideoLoaded = false;
-			// flag records that steering was hidden here, so OnButton restores only what this
-			// method turned off.
+			// steerHidden records that steering was hidden here, so OnButton restores only what
+			// this method turned off.
 			if (carSteer.activeInHierarchy) {
 				carSteer.SetActive (false);
-				flag = true;
+				steerHidden = true;
 			}
 		}
 		else
@@ -80,8 +80,8 @@ public class rewardedVideoscript : MonoBehaviour {
 		rewardedVideoDialog.SetActive(false);
 		// Health and the countdown are refilled by RewardedVideoCompleted, once the video is watched.
 		MoPubAds.showRewardVideo(MoPubAds._HeyZappVideoRewardId);
-		if (flag) {
-			flag = false;
+		if (steerHidden) {
+			steerHidden = false;
 			carSteer.SetActive (true);
 		}
 
