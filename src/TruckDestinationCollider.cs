@@ -108,17 +108,17 @@ public class TruckDestinationCollider : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Parks the truck on the zone's parking pose when flag is true. ObectiveAcheived is always
-	/// called, even when flag is false. The parameter hides the field of the same name.
+	/// Parks the truck on the zone's parking pose when park is true. ObectiveAcheived is always
+	/// called, even when park is false.
 	/// </summary>
-	void setTruck(bool flag)
+	void setTruck(bool park)
 	{
 		gameObject.GetComponent<MeshCollider>().enabled = false;
 		gameObject.GetComponent<MeshRenderer> ().enabled = false;
 		// Hides the parent's child 2. Child 0 is read below as the parking pose, so the zone's
 		// children must keep this order.
 		gameObject.transform.parent.GetChild (2).gameObject.SetActive (false);
-		if (flag) {
+		if (park) {
 			// Uses the truck captured in OnTriggerEnter. Before any "Collision" hit, this is
 			// whatever the field was assigned.
 			truck.transform.position = gameObject.transform.parent.GetChild (0).transform.position;
