@@ -21,7 +21,7 @@ public class ChangeCamera : MonoBehaviour {
 	/// View index shared by all cases: 1-2 for two-view vehicles, 1-3 for the trucks with codes 41
 	/// and 42.
 	/// </summary>
-	int no;
+	int view;
 	bool dashboardViewReached;
 	int vehicleNo; 
 
@@ -29,7 +29,7 @@ public class ChangeCamera : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		no = 1;
+		view = 1;
 		dashboardViewReached =false;
 		// The vehicle code picks the case; tens digit is the type (1 car, 2 jeep, 3 bus, 4 truck),
 		// ones digit the model. Vehicles must follow the order 10, 11, 20, 21, 30, 31, 40, 41, 42.
@@ -52,14 +52,14 @@ public class ChangeCamera : MonoBehaviour {
 		case 10:
 			VehicleCamera [0].cameraFlag = true;
 
-			// no is advanced before use, so the first press after Start lands on view 2, which is
+			// view is advanced before use, so the first press after Start lands on view 2, which is
 			// child 3 with the dashboard on.
-			if (no == 2) {
-				no = 1;
+			if (view == 2) {
+				view = 1;
 			} else {
-				no++;
+				view++;
 			}
-			if (no == 2) {
+			if (view == 2) {
 				VehicleCamera [0].target = Vehicles [0].transform.GetChild(3).transform;
 				car1Dashboard.SetActive (true);
 			} else {
@@ -71,12 +71,12 @@ public class ChangeCamera : MonoBehaviour {
 		case 11:
 			VehicleCamera [0].cameraFlag = true;
 			
-			if (no == 2) {
-				no = 1;
+			if (view == 2) {
+				view = 1;
 			} else {
-				no++;
+				view++;
 			}
-			if (no == 2) {
+			if (view == 2) {
 				VehicleCamera [0].target = Vehicles [1].transform.GetChild(3).transform;
 				car1Dashboard.SetActive (true);
 			} else {
@@ -88,12 +88,12 @@ public class ChangeCamera : MonoBehaviour {
 		case 20:
 			VehicleCamera [0].cameraFlag = true;
 			
-			if (no == 2) {
-				no = 1;
+			if (view == 2) {
+				view = 1;
 			} else {
-				no++;
+				view++;
 			}
-			if (no == 2) {
+			if (view == 2) {
 				VehicleCamera [0].target =  Vehicles [2].transform.GetChild(3).transform;
 				JeepDashboard.SetActive (true);
 			} else {
@@ -108,12 +108,12 @@ public class ChangeCamera : MonoBehaviour {
 
 			VehicleCamera [0].cameraFlag = true;
 			
-			if (no == 2) {
-				no = 1;
+			if (view == 2) {
+				view = 1;
 			} else {
-				no++;
+				view++;
 			}
-			if (no == 2) {
+			if (view == 2) {
 				VehicleCamera [0].target = Vehicles [3].transform.GetChild(3).transform;
 				JeepDashboard.SetActive (true);
 			} else {
@@ -126,12 +126,12 @@ public class ChangeCamera : MonoBehaviour {
 		case 30:
 			VehicleCamera [1].cameraFlag = true;
 
-			if (no == 2) {
-				no = 1;
+			if (view == 2) {
+				view = 1;
 			} else {
-				no++;
+				view++;
 			}
-			if (no == 2) {
+			if (view == 2) {
 				VehicleCamera [1].target = Vehicles [4].transform.GetChild(3).transform;
 				BusDashboard.SetActive (true);
 			} else {
@@ -143,12 +143,12 @@ public class ChangeCamera : MonoBehaviour {
 		case 31:
 			VehicleCamera [1].cameraFlag = true;
 			
-			if (no == 2) {
-				no = 1;
+			if (view == 2) {
+				view = 1;
 			} else {
-				no++;
+				view++;
 			}
-			if (no == 2) {
+			if (view == 2) {
 				// This model nests its camera points one level down, under child 0.
 				VehicleCamera [1].target = Vehicles [5].transform.GetChild(0).transform.GetChild(2).transform;
 				BusDashboard.SetActive (true);
@@ -161,12 +161,12 @@ public class ChangeCamera : MonoBehaviour {
 		case 40:
 			VehicleCamera [2].cameraFlag = true;
 			
-			if (no == 2) {
-				no = 1;
+			if (view == 2) {
+				view = 1;
 			} else {
-				no++;
+				view++;
 			}
-			if (no == 2) {
+			if (view == 2) {
 				VehicleCamera [2].target = Vehicles [6].transform.GetChild(3).transform;
 				TruckDashboard.SetActive (true);
 			} else {
@@ -178,7 +178,7 @@ public class ChangeCamera : MonoBehaviour {
 		case 41:
 			// Three-view cycle: child 2, then 3, then 4 with the dashboard. cameraFlag is set on
 			// the first view only once the dashboard view has been reached at least once.
-			if(no == 1)
+			if(view == 1)
 			{
 				if(dashboardViewReached)
 				{
@@ -187,25 +187,25 @@ public class ChangeCamera : MonoBehaviour {
 				VehicleCamera[3].target = Vehicles[7].transform.GetChild(0).transform.GetChild(2).transform;
 				Truck2Dashboard.SetActive(false);
 			
-				no= no + 1;
+				view= view + 1;
 			}
-			else if(no == 2)
+			else if(view == 2)
 			{
 				VehicleCamera[3].target = Vehicles[7].transform.GetChild(0).transform.GetChild(3).transform;
-				no=no+1;
+				view=view+1;
 			}
-			else if(no == 3)
+			else if(view == 3)
 			{
 				VehicleCamera[3].cameraFlag = true;
 				dashboardViewReached = true;
 				VehicleCamera[3].target =  Vehicles[7].transform.GetChild(0).transform.GetChild(4).transform;
 				Truck2Dashboard.SetActive(true);
-				no =1;
+				view =1;
 			}
 			break;
 
 		case 42:
-			if(no == 1)
+			if(view == 1)
 			{
 				if(dashboardViewReached)
 				{
@@ -214,20 +214,20 @@ public class ChangeCamera : MonoBehaviour {
 				VehicleCamera[4].target = Vehicles[8].transform.GetChild(0).transform.GetChild(1).transform;
 				Truck3Dashboard.SetActive(false);
 				
-				no= no + 1;
+				view= view + 1;
 			}
-			else if(no == 2)
+			else if(view == 2)
 			{
 				VehicleCamera[4].target = Vehicles[8].transform.GetChild(0).transform.GetChild(2).transform;
-				no=no+1;
+				view=view+1;
 			}
-			else if(no == 3)
+			else if(view == 3)
 			{
 				VehicleCamera[4].cameraFlag = true;
 				dashboardViewReached = true;
 				VehicleCamera[4].target =  Vehicles[8].transform.GetChild(0).transform.GetChild(3).transform;
 				Truck3Dashboard.SetActive(true);
-				no =1;
+				view =1;
 			}
 			break;
 

@@ -3,12 +3,12 @@ using UnityEngine;
 public class ChangeCameraScript : MonoBehaviour {
 
 	public GameObject[] Cameras;
-	int no;
+	int view;
 	public GameObject[] Arows;
 
 	// Use this for initialization
 	void Start () {
-		no = 1;	
+		view = 1;	
 	}
 	
 	// Update is called once per frame
@@ -18,20 +18,20 @@ public class ChangeCameraScript : MonoBehaviour {
 	
 	/// <summary>
 	/// Rotates through three cameras and their arrows; each step turns on the next and turns off
-	/// only the one before it, so all must start in step with no = 1.
+	/// only the one before it, so all must start in step with view = 1.
 	/// </summary>
 	public void OnClick(AudioClip audio)
 	{
 		GameObject.Find("GPSound").GetComponent<AudioSource>().PlayOneShot(audio);
-		if(no == 3)
+		if(view == 3)
 		{
-			no =1;
+			view =1;
 		}
 		else
 		{
-			no++;
+			view++;
 		}
-		if(no == 1)
+		if(view == 1)
 		{
 			Arows[2].SetActive (false);
 			Arows[0].SetActive (true);
@@ -39,7 +39,7 @@ public class ChangeCameraScript : MonoBehaviour {
 			Cameras[2].SetActive(false);
 
 		}
-		else if(no == 2)
+		else if(view == 2)
 		{
 			Arows[1].SetActive (true);
 			Arows[0].SetActive (false);
@@ -47,7 +47,7 @@ public class ChangeCameraScript : MonoBehaviour {
 			Cameras[0].SetActive(false);
 		
 		}
-		else if(no == 3)
+		else if(view == 3)
 		{
 			Arows[1].SetActive (false);
 			Arows[2].SetActive (true);
