@@ -17,8 +17,8 @@ public class CharacterNavigation : MonoBehaviour {
 		// set in the Inspector.
 		if (pass) 
 		{
-			int No= PlayerPrefs.GetInt("VehicleNo");
-			switch(No)
+			int vehicleNo= PlayerPrefs.GetInt("VehicleNo");
+			switch(vehicleNo)
 			{
 			case 10:
 				destination = destinationVehicels[0];

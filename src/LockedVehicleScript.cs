@@ -13,14 +13,14 @@ public class LockedVehicleScript : MonoBehaviour {
 	/// and 42 change nothing.
 	/// </summary>
 	public void VehicleUnlocked(){
-		int no;
+		int vehicleNo;
 		int unlocked;
 		
-		no = PlayerPrefs.GetInt ("VehicleNo");
+		vehicleNo = PlayerPrefs.GetInt ("VehicleNo");
 		print (gameObject.name);
 		
 		// Each VehicleNo has its own unlock key; any nonzero value counts as unlocked.
-		if(no == 11)
+		if(vehicleNo == 11)
 		{
 			
 			unlocked = PlayerPrefs.GetInt("UnlockedC2",0);		// default value = 0 i.e locked by default
@@ -31,7 +31,7 @@ public class LockedVehicleScript : MonoBehaviour {
 			}
 		}
 		
-		else if(no == 21)
+		else if(vehicleNo == 21)
 		{
 			
 			unlocked = PlayerPrefs.GetInt("UnlockedJ2",0);
@@ -41,7 +41,7 @@ public class LockedVehicleScript : MonoBehaviour {
 				locked.SetActive(true);
 			}
 		}
-		else if(no == 31)
+		else if(vehicleNo == 31)
 		{
 			
 			unlocked = PlayerPrefs.GetInt("UnlockedB2",0);
@@ -51,7 +51,7 @@ public class LockedVehicleScript : MonoBehaviour {
 				locked.SetActive(true);
 			}
 		}
-		else if(no == 41)
+		else if(vehicleNo == 41)
 		{
 			
 			unlocked = PlayerPrefs.GetInt("UnlockedT2",0);
@@ -61,7 +61,7 @@ public class LockedVehicleScript : MonoBehaviour {
 				locked.SetActive(true);
 			}
 		}
-		else if(no == 42)
+		else if(vehicleNo == 42)
 		{
 			
 			unlocked = PlayerPrefs.GetInt("UnlockedT3",0);
